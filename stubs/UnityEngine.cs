@@ -237,7 +237,7 @@ namespace UnityEngine {
 			if (Time.timeScale > 0) {
 				behaviours.ForEach(b => Send(b, "FixedUpdate"));
 			}
-			if (hit != null && scene.Contains(hit) && hit.GetComponent<Collider>() != null) {
+			if (scene.Contains(hit) && hit.GetComponent<Collider>() != null) {
 				hit.components.OfType<MonoBehaviour>().ToList().ForEach(b => Send(b, "OnMouseDown"));
 			}
 			behaviours.ForEach(b => Send(b, "Update"));
