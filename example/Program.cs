@@ -33,9 +33,7 @@ public static class Program {
 			foreach (var pair in prefabs) {
 				typeof(buildingScript).GetField(pair.Key).SetValue(building, pair.Value);
 			}
-			if (prefab.name != "emptySpot") {
-				prefab.AddComponent<Collider>();
-			}
+			prefab.AddComponent<Collider>();
 		}
 
 		GameObject camera = new GameObject("Main Camera");

@@ -98,8 +98,8 @@ public class buildingScript : MonoBehaviour {
 	void OnMouseDown () {
 		int currentCash = GameObject.Find("cash").GetComponent<textScript>().currentCash;
 		// Buying passes a negative amount and selling a positive one; a sale also replaces the
-		// building with an empty spot.
-		if(!owned && (currentPrice <= currentCash)) {
+		// building with an empty spot. Empty spots have no tag and are not for sale.
+		if((this.name != "emptySpot(Clone)") && !owned && (currentPrice <= currentCash)) {
 			GameObject.Find("cash").GetComponent<textScript>().purchase(-currentPrice);
 			owned = true;
 			newTag.GetComponent<priceTagScript>().owned = true;
