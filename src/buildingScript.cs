@@ -112,9 +112,7 @@ public class buildingScript : MonoBehaviour {
 
 	void changeUp() {
 		if(this.name == "emptySpot(Clone)") {
-			// The integer range 0 to 25 covers all 26 prefabs in buildings.
-			int ind = Random.Range(0, 26);
-			Instantiate(buildings[ind], this.transform.position, this.transform.rotation);
+			Instantiate(buildings[Random.Range(0, buildings.Length)], this.transform.position, this.transform.rotation);
 			Destroy(this.gameObject);
 		} else {
 			Instantiate(emptySpot, this.transform.position, this.transform.rotation);
