@@ -32,7 +32,7 @@ public class priceTagScript : MonoBehaviour {
 		// One cycle is 100 fixed steps: 49 steps up, step 50 still, 49 steps down, then the
 		// counter resets at 100.
 		if (moveCounter < 50) {
-			transform.localPosition += new Vector3 (0, (unitScale), 0);
+			transform.localPosition += new Vector3 (0, unitScale, 0);
 		} else if (moveCounter > 50 && moveCounter < 100) {
 			transform.localPosition -= new Vector3 (0, unitScale, 0);
 		} else if (moveCounter == 100) {
